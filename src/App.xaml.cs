@@ -19,6 +19,7 @@ namespace EditingWithRowDetails
             this.UnhandledException += this.Application_UnhandledException;
 
             InitializeComponent();
+            this.ApplicationLifetimeObjects.Add(new WebContext());
         }
 
         private void Application_Startup(object sender, StartupEventArgs e)
