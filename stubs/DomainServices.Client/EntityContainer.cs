@@ -22,7 +22,7 @@ namespace System.ServiceModel.DomainServices.Client
 
         protected void CreateEntitySet<TEntity>(EntitySetOperations supportedOperations) where TEntity : Entity
         {
-            this._entitySets.Add(typeof(TEntity), new EntitySet<TEntity>(this, supportedOperations));
+            this._entitySets.Add(typeof(TEntity), new EntitySet<TEntity>(this));
         }
 
         public EntitySet<TEntity> GetEntitySet<TEntity>() where TEntity : Entity
@@ -39,15 +39,12 @@ namespace System.ServiceModel.DomainServices.Client
     {
         private readonly List<TEntity> _entities = new List<TEntity>();
 
-        internal EntitySet(EntityContainer entityContainer, EntitySetOperations supportedOperations)
+        internal EntitySet(EntityContainer entityContainer)
         {
             this.EntityContainer = entityContainer;
-            this.SupportedOperations = supportedOperations;
         }
 
         public EntityContainer EntityContainer { get; }
-
-        public EntitySetOperations SupportedOperations { get; }
 
         // Tracks a loaded entity; where one with the same identity is tracked already, that one
         // stays and is returned.
